@@ -1,0 +1,29 @@
+namespace ElectroTarget {
+    public partial class Resource {
+        
+        public partial class Styleable {
+            
+            private Styleable() {
+            }
+        }
+        
+        public class Xml {
+            
+            // aapt resource value: 0x7f130000
+            public const int file_paths = 2131951616;
+            
+            // aapt resource value: 0x7f130001
+            public const int image_share_filepaths = 2131951617;
+            
+            // aapt resource value: 0x7f130002
+            public const int xamarin_essentials_fileprovider_file_paths = 2131951618;
+            
+            static Xml() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Xml() {
+            }
+        }
+    }
+}
