@@ -9,9 +9,6 @@ using Android.Content;
 using Android.Widget;
 using Android.Runtime;
 using Android.App;
-using Android.Util;
-using AndroidX.Fragment.App;
-using DialogFragment = AndroidX.Fragment.App.DialogFragment;
 using XamEssen = Xamarin.Essentials;
 
 namespace ElectroTarget

@@ -14,17 +14,11 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using AndroidX.Core.App;
 using Google.Android.Material.FloatingActionButton;
-using Android.Views.InputMethods;
-using Android.Graphics;
 using Google.Android.Material.Snackbar;
-using AndroidX.AppCompat.Widget;
 using Exception = System.Exception;
 using SQLite;
 using Java.IO;
-using Google.Android.Material.Dialog;
-using Org.Apache.Http.Entity;
 using Xamarin.Essentials;
 using Object = System.Object;
 using OxyPlot;
@@ -888,7 +882,7 @@ namespace ElectroTarget
                 MarkerFill = OxyColors.Pink,
                 MarkerSize = clandr,
                 MarkerStroke = OxyColors.Red,
-                LineStyle = LineStyle.Hidden,
+                LineStyle = LineStyle.None,
             };
 
             // Data points for the series
@@ -1031,7 +1025,7 @@ namespace ElectroTarget
                 MarkerFill = OxyColors.Pink,
                 MarkerSize = clandr,
                 MarkerStroke = OxyColors.Red,
-                LineStyle = LineStyle.Hidden,
+                LineStyle = LineStyle.None,
             };
 
             // Data points for the series
@@ -1929,7 +1923,7 @@ namespace ElectroTarget
                 MarkerFill = OxyColors.Pink,
                 MarkerSize = clandr,
                 MarkerStroke = OxyColors.Red,
-                LineStyle = LineStyle.Hidden,
+                LineStyle = LineStyle.None,
             };
             My.LineSeries Series2 = new My.LineSeries
                 {
@@ -2125,7 +2119,7 @@ namespace ElectroTarget
                 MarkerFill = OxyColors.Pink,
                 MarkerSize = clandr,
                 MarkerStroke = OxyColors.Red,
-                LineStyle = LineStyle.Hidden,
+                LineStyle = LineStyle.None,
             };
             My.LineSeries Series2 = new My.LineSeries
             {

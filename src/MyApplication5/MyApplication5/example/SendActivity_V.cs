@@ -4,8 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using AndroidX.AppCompat.App;
-using Plugin.Permissions;
 using System;
 using System.IO;
 using System.Collections.Generic;
