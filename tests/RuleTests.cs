@@ -15,11 +15,11 @@ namespace ElectroTarget.Tests
         [Fact]
         public void ReadThread_joins_a_split_packet_drops_one_without_sss_and_ends_with_the_stream()
         {
-            var reader = new ReadThread(new Reads("410,360,", "610,360,2,0,10,900,sss", "D", "1,2,3", "D"));
+            var reader = new ReadThread(new Reads("410,360,", "610,360,2,0,10,900,sss", "D", "1,2,3", "D", "5,6,sss", "D"));
             var packets = new List<string>();
             reader.StreamRead += (sender, e) => packets.Add(e.Star0);
             reader.Run();
-            Assert.Equal(new[] { "410,360,610,360,2,0,10,900,sss" }, packets);
+            Assert.Equal(new[] { "410,360,610,360,2,0,10,900,sss", "5,6,sss" }, packets);
         }
 
         [Theory, MemberData(nameof(Screen.All), MemberType = typeof(Screen))]
@@ -37,8 +37,9 @@ namespace ElectroTarget.Tests
         public void Battery_bands_change_at_their_edges(string button)
         {
             var screen = Open(button);
-            var bands = new[] { (888, 100), (887, 90), (868, 90), (867, 80), (847, 80), (846, 70), (837, 70), (836, 60), (827, 60), (826, 50),
-                (807, 50), (806, 40), (790, 40), (789, 30), (780, 30), (779, 20), (765, 20), (764, 10), (750, 10), (749, 0) };
+            // Each edge just under, then on: every value follows one of another band.
+            var bands = new[] { (887, 90), (888, 100), (867, 80), (868, 90), (846, 70), (847, 80), (836, 60), (837, 70), (826, 50), (827, 60),
+                (806, 40), (807, 50), (789, 30), (790, 40), (779, 20), (780, 30), (764, 10), (765, 20), (749, 0), (750, 10) };
             foreach (var (raw, percent) in bands)
             {
                 Shoot(1, battery: raw);
