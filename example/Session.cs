@@ -69,9 +69,11 @@ namespace ElectroTarget.Example
 				output.WriteLine(line);
 		}
 
-		static T View<T>(string id) where T : View =>
-			AndroidHost.Top.FindViewById<T>((int?)typeof(Resource.Id).GetField(id)?.GetRawConstantValue() ?? 0)
-			?? throw new ArgumentException("no view " + id);
+		static T View<T>(string id) where T : View
+		{
+			var field = typeof(Resource.Id).GetField(id) ?? throw new ArgumentException("no view " + id);
+			return AndroidHost.Top.FindViewById<T>((int)field.GetRawConstantValue()) ?? throw new ArgumentException("no view " + id);
+		}
 
 		// Presses the open dialog's positive button, waiting for one to open.
 		void Ok()
