@@ -1,11 +1,12 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xamarin.Essentials;
 using Xunit;
 
 namespace ElectroTarget.Tests
 {
-    // One test a job of DESIGN.md; jobs 2 to 7 on each of the four screens.
+    // One test a job: the launcher, then live scoring, the clock, zoom, the last shots, replay and back on each of the four screens.
     public class JobTests : AppTest
     {
         [Fact]
@@ -92,6 +93,10 @@ namespace ElectroTarget.Tests
             Assert.Equal("MainActivity", Run("show").Split('\n')[0].Trim());
             session.Link.ReceiveTimeout = 5000;
             Assert.Equal(0, session.Link.GetStream().Read(new byte[1], 0, 1));
+            // Back before the warmup's first tick: its dialog must not open on the closed screen.
+            Run("tap " + button, "back");
+            Thread.Sleep(2000);
+            Assert.DoesNotContain("crash:", Printed);
         }
     }
 }

@@ -526,6 +526,8 @@ namespace ElectroTarget
 
 		private void ShowWarmupFinishedDialog()
 		{
+			if (IsFinishing || IsDestroyed)
+				return;
 			var alert = new Android.App.AlertDialog.Builder(this);
 			alert.SetTitle("پایان زمان قلق");
 			alert.SetMessage("زمان قلق به پایان رسید. مسابقه شروع می‌شود.");

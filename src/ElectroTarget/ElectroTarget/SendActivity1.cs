@@ -729,6 +729,7 @@ namespace ElectroTarget
         }
         private void ShowWarmupFinishedDialog()
         {
+            if (IsFinishing || IsDestroyed) return;
             new AlertDialog.Builder(this)
                 .SetTitle("پایان زمان قلق")
                 .SetMessage("زمان قلق به پایان رسید. مسابقه شروع می‌شود.")

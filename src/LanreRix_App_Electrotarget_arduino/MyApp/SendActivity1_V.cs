@@ -714,6 +714,7 @@ namespace ElectroTarget
         }
         private void ShowWarmupFinishedDialog()
         {
+            if (IsFinishing || IsDestroyed) return;
             var builder = new Android.App.AlertDialog.Builder(this);
             builder.SetTitle("پایان زمان قلق")
                    .SetMessage("زمان قلق به پایان رسید. مسابقه شروع می\u200Cشود.")

@@ -623,6 +623,7 @@ namespace ElectroTarget
 
         private void ShowWarmupFinishedDialog()
         {
+            if (IsFinishing || IsDestroyed) return; // اگر اکتیویتی بسته شده بود اصلا دیالوگ بازنشه که باعث کرش برنامه بشه
             new Android.App.AlertDialog.Builder(this)
                 .SetTitle("پایان زمان قلق")
                 .SetMessage("زمان قلق به پایان رسید. مسابقه شروع می‌شود.")
