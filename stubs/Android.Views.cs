@@ -137,7 +137,7 @@ namespace Android.Widget
 		public abstract T this[int position] { get; }
 	}
 
-	public enum ToastLength { Short, Long }
+	public enum ToastLength { Short }
 
 	public class Toast
 	{
