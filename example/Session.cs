@@ -95,7 +95,10 @@ namespace ElectroTarget.Example
 			var input = MainActivity.MySocket?.InputStream as InputStreamInvoker;
 			int reads = input?.AwaitReader(0, Timeout) ?? 0;
 			while (target.Pending())
+			{
+				Link?.Dispose();
 				Link = target.AcceptTcpClient();
+			}
 			if (Link == null)
 			{
 				Print("no link");

@@ -138,5 +138,7 @@ namespace Android.Media
 		public static MediaPlayer Create(Context context, int resid) => new MediaPlayer(App.AndroidHost.ResourceFile("raw", "Raw", resid));
 
 		public void Start() => App.AndroidHost.Print("sound: " + name);
+
+		public void Release() { }
 	}
 }

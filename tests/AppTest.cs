@@ -35,7 +35,7 @@ namespace ElectroTarget.Tests
         {
             ["btnRifle"] = new Screen("SendActivity", "setshot settime plotViewswitch2 seekzoom fab00 fab11 data_list_view setidtT0 setidtT1 setidtX setidtY setidtBattery", "Round1 Round2 Round3 Round4 Round5"),
             ["btnPistol"] = new Screen("SendActivity1", "setShots setLen plotView seekBarZoom fab fab1 listViewData score1 score txV txH txBBB", "bakphot0 bakphot1 bakphot2 bakphot3 bakphot4"),
-            ["btnPistolV"] = new Screen("SendActivity1_V", "setshot settime plotView1 seekb3 fab1 fab2 listView1_Send1_V voltage percent voltage Redvalue setB", "plotview3 plotview1 plotview5 plotview7 plotview9"),
+            ["btnPistolV"] = new Screen("SendActivity1_V", "setshot settime plotView1 seekb3 fab1 fab2 listView1_Send1_V voltage percent txV Redvalue setB", "plotview3 plotview1 plotview5 plotview7 plotview9"),
             ["btnRifleV"] = new Screen("SendActivity_V", "setshot settime plotView seekBar1 fab1 fab2 listViewData TXT_Duobeh TXT_Total TR1 TR2 TR6", "a10 border_style a20 a30 a40"),
         };
 

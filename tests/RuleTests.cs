@@ -5,6 +5,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using Android.App;
+using Android.Content;
 using Xunit;
 
 namespace ElectroTarget.Tests
@@ -15,11 +17,12 @@ namespace ElectroTarget.Tests
         [Fact]
         public void ReadThread_joins_a_split_packet_drops_one_without_sss_and_ends_with_the_stream()
         {
-            var reader = new ReadThread(new Reads("410,360,", "610,360,2,0,10,900,sss", "D", "1,2,3", "D", "5,6,sss", "D"));
+            // The last packet's sss comes in one read with its D; then the peer drops the link (a managed IOException).
+            var reader = new ReadThread(new Reads("410,360,", "610,360,2,0,10,900,sss", "D", "1,2,3", "D", "5,6,sss", "D", "7,8,", "sssD", null));
             var packets = new List<string>();
             reader.StreamRead += (sender, e) => packets.Add(e.Star0);
             reader.Run();
-            Assert.Equal(new[] { "410,360,610,360,2,0,10,900,sss", "5,6,sss" }, packets);
+            Assert.Equal(new[] { "410,360,610,360,2,0,10,900,sss", "5,6,sss", "7,8,sss" }, packets);
         }
 
         [Theory, MemberData(nameof(Screen.All), MemberType = typeof(Screen))]
@@ -56,6 +59,10 @@ namespace ElectroTarget.Tests
             Assert.Equal("شلیک قلق: 1", Shown(screen.Shots));
             Assert.Equal(new[] { 1 }, ShotTypes(screen));
             Assert.Equal(("T W=0", "TOTAL=0", "1 rows"), (Shown(screen.TW), Shown(screen.Total), Shown(screen.List)));
+            // Android opens the screen again on the same match: the count still leaves the warmup shot out.
+            AndroidHost.Invoke(() => AndroidHost.Top.StartActivity(new Intent(AndroidHost.Top, AndroidHost.Top.GetType()).PutExtra("shotLimit", 1).PutExtra("warmupTimeMinutes", 0)));
+            Run("ok");
+            Assert.Equal("شلیک: 0 / 1", Shown(screen.Shots));
         }
 
         [Theory, MemberData(nameof(Screen.All), MemberType = typeof(Screen))]
@@ -93,7 +100,7 @@ namespace ElectroTarget.Tests
             {
                 if (chunks.Count == 0)
                     return 0;
-                byte[] bytes = Encoding.UTF8.GetBytes(chunks.Dequeue());
+                byte[] bytes = Encoding.UTF8.GetBytes(chunks.Dequeue() ?? throw new IOException("Connection reset by peer"));
                 bytes.CopyTo(buffer, offset);
                 return bytes.Length;
             }

@@ -72,6 +72,7 @@ namespace ElectroTarget
                     }
                     else
                     {
+                        completeData += receivedData.Substring(0, receivedData.IndexOf('D'));
                         if (completeData.EndsWith("sss"))
                         {
                             StreamReadEventArgs engs = new StreamReadEventArgs(buff, completeData);
@@ -83,6 +84,11 @@ namespace ElectroTarget
                 catch (Java.IO.IOException)
                 {
                     // Handle IOException (when the stream is closed)
+                    break;
+                }
+                catch (System.IO.IOException)
+                {
+                    // Handle IOException (when the peer drops the link)
                     break;
                 }
                 catch (System.ObjectDisposedException)

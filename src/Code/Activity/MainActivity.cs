@@ -48,6 +48,7 @@ namespace ElectroTarget
 			}
 			catch (Java.IO.IOException)
 			{
+				MySocket?.Close();
 				Toast.MakeText(this, "اتصال به هدف برقرار نشد", ToastLength.Short).Show();
 				return;
 			}

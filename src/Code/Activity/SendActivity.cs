@@ -181,13 +181,16 @@ namespace ElectroTarget
 			LoadData();
 			lstViewData.ItemClick += async (s, e) =>
 			{
+				// The replay draws its shot's trace from a copy of its own; the live trace stays for the next shot.
+				var LinX = new double[100];
+				var LinY = new double[100];
 				// Set flag to prevent other plot updates
 				blockPlotUpdate = true;
 
 				string rifleFolderPath = System.IO.Path.Combine(Globals.adr.ToString(), "Rifle");
 				string dbname = Xamarin.Essentials.Preferences.Get("my_time", "default_value") + ".Rifle";
 				string dbpath = System.IO.Path.Combine(rifleFolderPath, dbname);
-				var maghchatTable = new SQLite.SQLiteConnection(dbpath);
+				using var maghchatTable = new SQLite.SQLiteConnection(dbpath);
 				var myTable = maghchatTable.Table<Zaldator>();
 				int idvalue = System.Convert.ToInt32(e.Position) + 1;
 				var selectColumns = myTable.Where(values => values.Id == idvalue).Select(values => new Zaldator
@@ -603,7 +606,7 @@ namespace ElectroTarget
 				db = new Database();
 			}
 			var items = db.selectTable();
-			return items != null ? items.Count : 0;
+			return items != null ? items.Count(item => item.ShotType == 0) : 0;
 		}
 
 		async void Fab1OnClick(object sender, EventArgs eventArgs)
@@ -1628,6 +1631,10 @@ namespace ElectroTarget
 		// The OnBackPressed method is the event handler for the back button. 
 		public override void OnBackPressed()
 		{
+			// Stop the clock and release the shot sound.
+			timer.Stop();
+			_player.Release();
+
 			// Close the socket explicitly.
 			MainActivity.MySocket.Close();
 

@@ -236,10 +236,13 @@ namespace ElectroTarget
             LoadData();
             lstViewData.ItemClick += async delegate (object sender, AdapterView.ItemClickEventArgs e)
             {
+                // The replay draws its shot's trace from a copy of its own; the live trace stays for the next shot.
+                var LinX = new double[100];
+                var LinY = new double[100];
                 string m_adr = System.IO.Path.Combine(Globals.adr.ToString(), "Pistol");
                 string my_time = Preferences.Get("my_time", "default_value") + ".Pistol";
                 string folderPath1 = System.IO.Path.Combine(m_adr, my_time);
-                var db = new SQLiteConnection(folderPath1, false);
+                using var db = new SQLiteConnection(folderPath1, false);
                 var table = db.Table<Dortavan>();
                 blockPlotUpdate = true;
                 var idvalue = System.Convert.ToInt32(e.Position) + 1;
@@ -797,7 +800,7 @@ namespace ElectroTarget
             var shots = db.selectTable();
             if (shots == null)
                 return 0;
-            return shots.Count;
+            return shots.Count(item => item.ShotType == 0);
         }
         private async void Fab1OnClick(object sender, EventArgs eventArgs)
         {
@@ -1166,6 +1169,8 @@ namespace ElectroTarget
         [System.ObsoleteAttribute]
         public override void OnBackPressed()
         {
+            timer.Stop();
+            _player.Release();
             MainActivity.MySocket.Close();
             MainActivity.MySocket.Dispose();
             base.OnBackPressed();

@@ -211,6 +211,9 @@ namespace ElectroTarget
             //روند انتخاب شلیک و نمایش آن روی هدف
             lstViewData.ItemClick += async (sender, e) =>
             {
+                // The replay draws its shot's trace from a copy of its own; the live trace stays for the next shot.
+                var LinX = new double[100];
+                var LinY = new double[100];
                 blockPlotUpdate = true; //جلوگیری از بازنویسی هنگام نمایش گذشته
 
                 // عملیاتی که در هنگام انتخاب یک سطر باید انجام شود
@@ -220,7 +223,7 @@ namespace ElectroTarget
 
                 var my_time4 = Path.Combine(my_time2, my_time3);
 
-                var db = new SQLite.SQLiteConnection(my_time4, true);
+                using var db = new SQLite.SQLiteConnection(my_time4, true);
 
                 var table = db.Table<Dortavan>();
 
@@ -783,7 +786,7 @@ namespace ElectroTarget
             List<Dortavan> list = db.selectTable();
             if (list == null)
                 return 0;
-            return list.Count;
+            return list.Count(item => item.ShotType == 0);
         }
         private async void Fab1OnClick(object sender, EventArgs eventArgs)
         {
@@ -1066,7 +1069,7 @@ namespace ElectroTarget
             RunOnUiThread(() =>
             {
 
-                TextView txt = FindViewById<TextView>(Resource.Id.voltage);
+                TextView txt = FindViewById<TextView>(Resource.Id.txV);
                 TextView txt2 = FindViewById<TextView>(Resource.Id.Redvalue);
                 TextView txt4 = FindViewById<TextView>(Resource.Id.setB);
 
@@ -2182,6 +2185,8 @@ namespace ElectroTarget
         [Obsolete]
         public override void OnBackPressed()
         {
+            timer.Stop();
+            _player.Release();
             MainActivity.MySocket.Close();
             MainActivity.MySocket.Dispose();
             base.OnBackPressed();

@@ -129,12 +129,15 @@ namespace ElectroTarget
             LoadData();
             //لیست شلیک های قبلی
             lstViewData.ItemClick += async delegate(object? sender, AdapterView.ItemClickEventArgs e){
+                // The replay draws its shot's trace from a copy of its own; the live trace stays for the next shot.
+                var LinX = new double[100];
+                var LinY = new double[100];
                 blockPlotUpdate = true;
                 string folderPath = Path.Combine(Globals.adr.ToString(), "Rifle");
                 var my_time = Xamarin.Essentials.Preferences.Get("my_time", "default_value");
                 string fileName = my_time.ToString() + ".Rifle";
                 string FilePath = Path.Combine(folderPath, fileName);
-                var conn = new SQLite.SQLiteConnection(FilePath);
+                using var conn = new SQLite.SQLiteConnection(FilePath);
                 var table = conn.Table<Zaldator>();
                 int idvalue = Convert.ToInt32(e.Position) + 1;
                 var itemsList = table.Where(values => values.Id == idvalue).Select(values =>
@@ -699,7 +702,7 @@ namespace ElectroTarget
             if (db == null)
                 db = new Database();
             var items = db.selectTable();
-            return items != null ? items.Count : 0;
+            return items != null ? items.Count(item => item.ShotType == 0) : 0;
         }
 
         private async void Fab1OnClick(object sender, EventArgs eventArgs)
@@ -2243,6 +2246,8 @@ namespace ElectroTarget
         [Obsolete]
         public override void OnBackPressed()
         {
+            timer.Stop();
+            _player.Release();
             MainActivity.MySocket.Close();
             MainActivity.MySocket.Dispose();
             base.OnBackPressed();
