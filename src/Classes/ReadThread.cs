@@ -9,7 +9,6 @@ using Android.Content;
 using Android.Widget;
 using Android.Runtime;
 using Android.App;
-using XamEssen = Xamarin.Essentials;
 
 namespace ElectroTarget
 {

@@ -26,7 +26,6 @@ using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using OxyPlot.Xamarin.Android;
-using My = OxyPlot.Series;
 using Path = System.IO.Path;
 
 namespace ElectroTarget
@@ -880,7 +879,7 @@ namespace ElectroTarget
             ser2 = clandr / 4.2;
             ser3 = clandr / 2;
 
-            My.LineSeries series1 = new My.LineSeries
+            LineSeries series1 = new LineSeries
             {
                 MarkerType = MarkerType.Circle,
                 MarkerFill = OxyColors.Pink,
@@ -1023,7 +1022,7 @@ namespace ElectroTarget
             ser2 = clandr / 4.2;
             ser3 = clandr / 2;
 
-            My.LineSeries series1 = new My.LineSeries
+            LineSeries series1 = new LineSeries
             {
                 MarkerType = MarkerType.Circle,
                 MarkerFill = OxyColors.Pink,
@@ -1923,7 +1922,7 @@ namespace ElectroTarget
 
             ser2 = clandr / 4.2;
             ser3 = clandr / 2;
-            My.LineSeries Series0 = new My.LineSeries
+            LineSeries Series0 = new LineSeries
             {
                 MarkerType = MarkerType.Circle,
                 MarkerFill = OxyColors.Pink,
@@ -1931,7 +1930,7 @@ namespace ElectroTarget
                 MarkerStroke = OxyColors.Red,
                 LineStyle = LineStyle.None,
             };
-            My.LineSeries Series2 = new My.LineSeries
+            LineSeries Series2 = new LineSeries
                 {
                     Color = OxyColors.Green,
                     MarkerType = MarkerType.Circle,
@@ -1942,7 +1941,7 @@ namespace ElectroTarget
                     StrokeThickness = ser3
                 };
 
-                My.LineSeries Series3 = new My.LineSeries
+                LineSeries Series3 = new LineSeries
                 {
                     Color = OxyColors.BlueViolet,
                     MarkerType = MarkerType.Circle,
@@ -1953,7 +1952,7 @@ namespace ElectroTarget
                     StrokeThickness = ser3
                 };
 
-                My.LineSeries Series1 = new My.LineSeries
+                LineSeries Series1 = new LineSeries
                 {
                     Color = OxyColors.Red,
                     MarkerType = MarkerType.Circle,
@@ -2119,7 +2118,7 @@ namespace ElectroTarget
             ser2 = clandr / 4.2;
             ser3 = clandr / 2;
 
-            My.LineSeries Series0 = new My.LineSeries
+            LineSeries Series0 = new LineSeries
             {
                 MarkerType = MarkerType.Circle,
                 MarkerFill = OxyColors.Pink,
@@ -2127,7 +2126,7 @@ namespace ElectroTarget
                 MarkerStroke = OxyColors.Red,
                 LineStyle = LineStyle.None,
             };
-            My.LineSeries Series2 = new My.LineSeries
+            LineSeries Series2 = new LineSeries
             {
                 Color = OxyColors.Green,
                 MarkerType = MarkerType.Circle,
@@ -2138,7 +2137,7 @@ namespace ElectroTarget
                 StrokeThickness = ser3
             };
 
-            My.LineSeries Series3 = new My.LineSeries
+            LineSeries Series3 = new LineSeries
             {
                 Color = OxyColors.BlueViolet,
                 MarkerType = MarkerType.Circle,
@@ -2149,7 +2148,7 @@ namespace ElectroTarget
                 StrokeThickness = ser3
             };
 
-            My.LineSeries Series1 = new My.LineSeries
+            LineSeries Series1 = new LineSeries
             {
                 Color = OxyColors.Red,
                 MarkerType = MarkerType.Circle,
