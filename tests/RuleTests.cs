@@ -20,7 +20,7 @@ namespace ElectroTarget.Tests
             // The last packet's sss comes in one read with its D; then the peer drops the link (a managed IOException).
             var reader = new ReadThread(new Reads("410,360,", "610,360,2,0,10,900,sss", "D", "1,2,3", "D", "5,6,sss", "D", "7,8,", "sssD", null));
             var packets = new List<string>();
-            reader.StreamRead += (sender, e) => packets.Add(e.Star0);
+            reader.StreamRead += (sender, e) => packets.Add(e.Packet);
             reader.Run();
             Assert.Equal(new[] { "410,360,610,360,2,0,10,900,sss", "5,6,sss", "7,8,sss" }, packets);
         }

@@ -19,11 +19,11 @@ namespace ElectroTarget
         public class StreamReadEventArgs : EventArgs
         {
             public string Data { get; }
-            public string Star0 { get; }
+            public string Packet { get; }
 
-            public StreamReadEventArgs(string data, string star0) {
+            public StreamReadEventArgs(string data, string packet) {
                 Data = data;
-                Star0 = star0;
+                Packet = packet;
             }
         }
 
@@ -63,8 +63,7 @@ namespace ElectroTarget
                     if (bytesRead <= 0)
                         break;
 
-                    string buff = System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
-                    string receivedData = buff;
+                    string receivedData = System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
                     if (!receivedData.Contains("D"))
                     {
                         completeData += receivedData;
@@ -74,8 +73,8 @@ namespace ElectroTarget
                         completeData += receivedData.Substring(0, receivedData.IndexOf('D'));
                         if (completeData.EndsWith("sss"))
                         {
-                            StreamReadEventArgs engs = new StreamReadEventArgs(buff, completeData);
-                            OnStreamRead(engs);
+                            StreamReadEventArgs args = new StreamReadEventArgs(receivedData, completeData);
+                            OnStreamRead(args);
                         }
                         completeData = "";
                     }

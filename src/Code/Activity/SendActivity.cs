@@ -959,7 +959,7 @@ namespace ElectroTarget
 			{
 				var setidtX = FindViewById<TextView>(Resource.Id.setidtX);
 				var setidtY = FindViewById<TextView>(Resource.Id.setidtY);
-				var starString = e.Star0;
+				var starString = e.Packet;
 				string[] fTemprangeArray = starString.Split(',');
 				if (fTemprangeArray.Length > 8)
 				{

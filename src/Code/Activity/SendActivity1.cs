@@ -1186,7 +1186,7 @@ namespace ElectroTarget
                 TextView yyy = FindViewById<TextView>(Resource.Id.txH);
                 TextView bbb = FindViewById<TextView>(Resource.Id.txBBB);
 
-                string[] star1 = e.Star0.Split(',');
+                string[] star1 = e.Packet.Split(',');
                 if (star1.Length > 8)
                 {
                     if (star1[0] != null)

@@ -1075,7 +1075,7 @@ namespace ElectroTarget
 
                 string[] str0;
 
-                str0 = (e.Star0).Split(',');
+                str0 = (e.Packet).Split(',');
                 if (str0.Length > 8)
                 {
                     if (str0[0] != null) {

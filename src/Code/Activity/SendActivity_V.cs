@@ -1127,7 +1127,7 @@ namespace ElectroTarget
                 TextView tr2Text = FindViewById<TextView>(Resource.Id.TR2);
                 TextView tr6Text = FindViewById<TextView>(Resource.Id.TR6);
 
-                var values = e.Star0.Split(',');
+                var values = e.Packet.Split(',');
                 if (values.Length > 8)
                 {
                     if (values[0] != null) { a0 = values[0]; }
