@@ -190,8 +190,8 @@ namespace ElectroTarget
 				string rifleFolderPath = System.IO.Path.Combine(Globals.adr.ToString(), "Rifle");
 				string dbname = Xamarin.Essentials.Preferences.Get("my_time", "default_value") + ".Rifle";
 				string dbpath = System.IO.Path.Combine(rifleFolderPath, dbname);
-				using var maghchatTable = new SQLite.SQLiteConnection(dbpath);
-				var myTable = maghchatTable.Table<Zaldator>();
+				using var conn = new SQLite.SQLiteConnection(dbpath);
+				var myTable = conn.Table<Zaldator>();
 				int idvalue = System.Convert.ToInt32(e.Position) + 1;
 				var selectColumns = myTable.Where(values => values.Id == idvalue).Select(values => new Zaldator
 				{
@@ -959,18 +959,17 @@ namespace ElectroTarget
 			{
 				var setidtX = FindViewById<TextView>(Resource.Id.setidtX);
 				var setidtY = FindViewById<TextView>(Resource.Id.setidtY);
-				var starString = e.Packet;
-				string[] fTemprangeArray = starString.Split(',');
-				if (fTemprangeArray.Length > 8)
+				string[] values = e.Packet.Split(',');
+				if (values.Length > 8)
 				{
-					if (fTemprangeArray[0] != null) { a0 = fTemprangeArray[0]; }
-					if (fTemprangeArray[1] != null) { b0 = fTemprangeArray[1]; }
-					if (fTemprangeArray[2] != null) { c0 = fTemprangeArray[2]; }
-					if (fTemprangeArray[3] != null) { d0 = fTemprangeArray[3]; }
-					if (fTemprangeArray[4] != null) { e0 = fTemprangeArray[4]; }
-					if (fTemprangeArray[5] != null) { f0 = fTemprangeArray[5]; }
-					if (fTemprangeArray[6] != null) { g0 = fTemprangeArray[6]; }
-					if (fTemprangeArray[7] != null) { v0 = fTemprangeArray[7]; }
+					if (values[0] != null) { a0 = values[0]; }
+					if (values[1] != null) { b0 = values[1]; }
+					if (values[2] != null) { c0 = values[2]; }
+					if (values[3] != null) { d0 = values[3]; }
+					if (values[4] != null) { e0 = values[4]; }
+					if (values[5] != null) { f0 = values[5]; }
+					if (values[6] != null) { g0 = values[6]; }
+					if (values[7] != null) { v0 = values[7]; }
 				}
 				//  convert from string to digits to ready for analyze   
 				int.TryParse(a0, out int x3);

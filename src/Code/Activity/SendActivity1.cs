@@ -215,20 +215,20 @@ namespace ElectroTarget
             // Create your application here
             lstViewData = FindViewById<ListView>(Resource.Id.listViewData);
 
-            string gg = Preferences.Get("Shot", "sound1");
-            if (gg.EndsWith("sound1"))
+            string shotvalue = Preferences.Get("Shot", "sound1");
+            if (shotvalue.EndsWith("sound1"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.shot_sound);
             }
-            if (gg.EndsWith("sound2"))
+            if (shotvalue.EndsWith("sound2"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.shot_sound2);
             }
-            if (gg.EndsWith("sound3"))
+            if (shotvalue.EndsWith("sound3"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.shot_sound3);
             }
-            if (gg.EndsWith("sound4"))
+            if (shotvalue.EndsWith("sound4"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.shot_sound4);
             }
@@ -238,11 +238,11 @@ namespace ElectroTarget
                 // The replay draws its shot's trace from a copy of its own; the live trace stays for the next shot.
                 var LinX = new double[100];
                 var LinY = new double[100];
-                string m_adr = System.IO.Path.Combine(Globals.adr.ToString(), "Pistol");
-                string my_time = Preferences.Get("my_time", "default_value") + ".Pistol";
-                string folderPath1 = System.IO.Path.Combine(m_adr, my_time);
-                using var db = new SQLiteConnection(folderPath1, false);
-                var table = db.Table<Dortavan>();
+                string pistolFolderPath = System.IO.Path.Combine(Globals.adr.ToString(), "Pistol");
+                string dbname = Preferences.Get("my_time", "default_value") + ".Pistol";
+                string dbpath = System.IO.Path.Combine(pistolFolderPath, dbname);
+                using var conn = new SQLiteConnection(dbpath, false);
+                var table = conn.Table<Dortavan>();
                 blockPlotUpdate = true;
                 var idvalue = System.Convert.ToInt32(e.Position) + 1;
                 var list = table.Where(values => values.Id == idvalue).Select(values => new Dortavan
@@ -808,8 +808,8 @@ namespace ElectroTarget
             blockPlotUpdate = true;
             try
             {
-                var listSource = db.selectTable();
-                if (listSource == null || listSource.Count == 0)
+                var items = db.selectTable();
+                if (items == null || items.Count == 0)
                 {
                     Snackbar.Make((View)sender, "هیچ داده‌ای موجود نیست", Snackbar.LengthLong).Show();
                     isShowingSummary = false;
@@ -817,7 +817,7 @@ namespace ElectroTarget
                     return;
                 }
 
-                var last5 = listSource.OrderByDescending(item => item.Id).Take(5).Reverse().ToList();
+                var last5 = items.OrderByDescending(item => item.Id).Take(5).Reverse().ToList();
 
                 FTXT_Id1 = FTXT_Id2 = FTXT_Id3 = FTXT_Id4 = FTXT_Id5 = 0;
                 XGT0_Id1 = XGT0_Id2 = XGT0_Id3 = XGT0_Id4 = XGT0_Id5 = 0;
@@ -959,8 +959,8 @@ namespace ElectroTarget
             blockPlotUpdate = true;
             try
             {
-                var listSource = db.selectTable();
-                if (listSource == null || listSource.Count == 0)
+                var items = db.selectTable();
+                if (items == null || items.Count == 0)
                 {
                     Snackbar.Make((View)sender, "هیچ داده‌ای موجود نیست", Snackbar.LengthLong).Show();
                     isShowingSummary = false;
@@ -968,7 +968,7 @@ namespace ElectroTarget
                     return;
                 }
 
-                var last10 = listSource.OrderByDescending(item => item.Id).Take(10).Reverse().ToList();
+                var last10 = items.OrderByDescending(item => item.Id).Take(10).Reverse().ToList();
 
                 int idx = 1;
                 foreach (var item in last10)
@@ -1140,13 +1140,13 @@ namespace ElectroTarget
         void LoadData()
         {
             listSource = db.selectTable();
-            var shot = listSource.Where(item => item.ShotType == 0).ToList();
-            TextView FCR1 = FindViewById<TextView>(Resource.Id.score1);
-            double shotRapid1 = shot.Sum(item => item.FinTT0);
-            FCR1.Text = "T W=" + shotRapid1;
-            TextView FCR = FindViewById<TextView>(Resource.Id.score);
-            double shotRapid = shot.Sum(item => item.FinTT1);
-            FCR.Text = "TOTAL=" + shotRapid;
+            var matchShots = listSource.Where(item => item.ShotType == 0).ToList();
+            TextView twText = FindViewById<TextView>(Resource.Id.score1);
+            double TotalFinTT0 = matchShots.Sum(item => item.FinTT0);
+            twText.Text = "T W=" + TotalFinTT0;
+            TextView totalText = FindViewById<TextView>(Resource.Id.score);
+            double TotalFinTT1 = matchShots.Sum(item => item.FinTT1);
+            totalText.Text = "TOTAL=" + TotalFinTT1;
             var adapter = new ListViewAdapter1(this, listSource);
             lstViewData.Adapter = adapter;
         }
@@ -1182,29 +1182,29 @@ namespace ElectroTarget
 
             RunOnUiThread(() =>
             {
-                TextView xxx = FindViewById<TextView>(Resource.Id.txV);
-                TextView yyy = FindViewById<TextView>(Resource.Id.txH);
-                TextView bbb = FindViewById<TextView>(Resource.Id.txBBB);
+                TextView vText = FindViewById<TextView>(Resource.Id.txV);
+                TextView hText = FindViewById<TextView>(Resource.Id.txH);
+                TextView batteryText = FindViewById<TextView>(Resource.Id.txBBB);
 
-                string[] star1 = e.Packet.Split(',');
-                if (star1.Length > 8)
+                string[] values = e.Packet.Split(',');
+                if (values.Length > 8)
                 {
-                    if (star1[0] != null)
-                        a0 = star1[0];
-                    if (star1[1] != null)
-                        b0 = star1[1];
-                    if (star1[2] != null)
-                        c0 = star1[2];
-                    if (star1[3] != null)
-                        d0 = star1[3];
-                    if (star1[4] != null)
-                        e0 = star1[4];
-                    if (star1[5] != null)
-                        f0 = star1[5];
-                    if (star1[6] != null)
-                        g0 = star1[6];
-                    if (star1[7] != null)
-                        v0 = star1[7];
+                    if (values[0] != null)
+                        a0 = values[0];
+                    if (values[1] != null)
+                        b0 = values[1];
+                    if (values[2] != null)
+                        c0 = values[2];
+                    if (values[3] != null)
+                        d0 = values[3];
+                    if (values[4] != null)
+                        e0 = values[4];
+                    if (values[5] != null)
+                        f0 = values[5];
+                    if (values[6] != null)
+                        g0 = values[6];
+                    if (values[7] != null)
+                        v0 = values[7];
                 }
 
                 // in blutoth out put string convert integer
@@ -1285,9 +1285,9 @@ namespace ElectroTarget
                     }
                 }
 
-                xxx.Text = "V=" + vy0.ToString();
-                yyy.Text = "H=" + vx0.ToString();
-                bbb.Text = "Battery=" + volt0.ToString() + "%";
+                vText.Text = "V=" + vy0.ToString();
+                hText.Text = "H=" + vx0.ToString();
+                batteryText.Text = "Battery=" + volt0.ToString() + "%";
                 Z = X2 - X1;
                 if (Z != 0)
                 {

@@ -187,21 +187,21 @@ namespace ElectroTarget
             db.createDatabase();
             lstViewData = FindViewById<ListView>(Resource.Id.listView1_Send1_V);
 
-            var Ss0 = Preferences.Get("Shot", "sound1");
+            var shotvalue = Preferences.Get("Shot", "sound1");
 
-            if (Ss0.EndsWith("sound1"))
+            if (shotvalue.EndsWith("sound1"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.sound1);
             }
-            if (Ss0.EndsWith("sound2"))
+            if (shotvalue.EndsWith("sound2"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.sound2);
             }
-            if (Ss0.EndsWith("sound3"))
+            if (shotvalue.EndsWith("sound3"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.sound3);
             }
-            if (Ss0.EndsWith("sound4"))
+            if (shotvalue.EndsWith("sound4"))
             {
                 _player = MediaPlayer.Create(this, Resource.Raw.sound4);
             }
@@ -217,19 +217,19 @@ namespace ElectroTarget
                 blockPlotUpdate = true; //جلوگیری از بازنویسی هنگام نمایش گذشته
 
                 // عملیاتی که در هنگام انتخاب یک سطر باید انجام شود
-                var my_time2 = Path.Combine(Globals.adr.ToString(), "Pistol");
+                var pistolFolderPath = Path.Combine(Globals.adr.ToString(), "Pistol");
 
-                string my_time3 = Preferences.Get("my_time", "default_value") + ".Pistol";
+                string dbname = Preferences.Get("my_time", "default_value") + ".Pistol";
 
-                var my_time4 = Path.Combine(my_time2, my_time3);
+                var dbpath = Path.Combine(pistolFolderPath, dbname);
 
-                using var db = new SQLite.SQLiteConnection(my_time4, true);
+                using var conn = new SQLite.SQLiteConnection(dbpath, true);
 
-                var table = db.Table<Dortavan>();
+                var table = conn.Table<Dortavan>();
 
                 var idvalue = Convert.ToInt32(e.Position) + 1;
 
-                var bedata = table.Where(values => values.Id == idvalue).Select(values => new Dortavan()            // فراخوانی کل مقادیر جدول
+                var list = table.Where(values => values.Id == idvalue).Select(values => new Dortavan()            // فراخوانی کل مقادیر جدول
                 {
                     FinTT0 = values.FinTT0,
                     FinTT1 = values.FinTT1,
@@ -438,9 +438,9 @@ namespace ElectroTarget
 
                 }).ToList();
 
-                if (bedata.Count > 0)
+                if (list.Count > 0)
                 {
-                    foreach (var values in bedata)
+                    foreach (var values in list)
                     {
                         tr0a = values.FinTT0.ToString();
                         tr0b = values.XGT0.ToString();
@@ -796,8 +796,8 @@ namespace ElectroTarget
             blockPlotUpdate = true;
             try
             {
-                List<Dortavan> listSource = db.selectTable();
-                if (listSource == null || listSource.Count == 0)
+                List<Dortavan> items = db.selectTable();
+                if (items == null || items.Count == 0)
                 {
                     Snackbar.Make((View)sender, "هیچ داده\u200Cای موجود نیست", Snackbar.LengthLong).Show();
                     isShowingSummary = false;
@@ -805,7 +805,7 @@ namespace ElectroTarget
                     return;
                 }
                 // دریافت آخرین 5 شلیک
-                List<Dortavan> last5 = listSource.OrderByDescending(item => item.Id)
+                List<Dortavan> last5 = items.OrderByDescending(item => item.Id)
                                               .Take(5)
                                               .Reverse()
                                               .ToList();
@@ -913,8 +913,8 @@ namespace ElectroTarget
             blockPlotUpdate = true;
             try
             {
-                List<Dortavan> listSource = db.selectTable();
-                if (listSource == null || listSource.Count == 0)
+                List<Dortavan> items = db.selectTable();
+                if (items == null || items.Count == 0)
                 {
                     Snackbar.Make((View)sender, "هیچ داده\u200Cای موجود نیست", Snackbar.LengthLong).Show();
                     isShowingSummary = false;
@@ -922,7 +922,7 @@ namespace ElectroTarget
                     return;
                 }
                 // دریافت آخرین 10 شلیک
-                List<Dortavan> last10 = listSource.OrderByDescending(item => item.Id)
+                List<Dortavan> last10 = items.OrderByDescending(item => item.Id)
                                                .Take(10)
                                                .Reverse()
                                                .ToList();
@@ -1043,9 +1043,9 @@ namespace ElectroTarget
         {
             // داده های جدول در دیتابیس در لیست گذاشته می شود
             listSource = db.selectTable();
-            List<Dortavan> SendTrt = listSource.Where(item => item.ShotType == 0).ToList();
-            var TotalFinTT0 = SendTrt.Sum(item => item.FinTT0);
-            var TotalFinTT1 = SendTrt.Sum(item => item.FinTT1);
+            List<Dortavan> matchShots = listSource.Where(item => item.ShotType == 0).ToList();
+            var TotalFinTT0 = matchShots.Sum(item => item.FinTT0);
+            var TotalFinTT1 = matchShots.Sum(item => item.FinTT1);
             FindViewById<TextView>(Resource.Id.voltage).Text = "T W=" + TotalFinTT0;
             FindViewById<TextView>(Resource.Id.percent).Text = "TOTAL=" + TotalFinTT1;
             // سطرسازی عملیات افزوده شده
@@ -1069,38 +1069,38 @@ namespace ElectroTarget
             RunOnUiThread(() =>
             {
 
-                TextView txt = FindViewById<TextView>(Resource.Id.txV);
-                TextView txt2 = FindViewById<TextView>(Resource.Id.Redvalue);
-                TextView txt4 = FindViewById<TextView>(Resource.Id.setB);
+                TextView vText = FindViewById<TextView>(Resource.Id.txV);
+                TextView hText = FindViewById<TextView>(Resource.Id.Redvalue);
+                TextView batteryText = FindViewById<TextView>(Resource.Id.setB);
 
-                string[] str0;
+                string[] values;
 
-                str0 = (e.Packet).Split(',');
-                if (str0.Length > 8)
+                values = (e.Packet).Split(',');
+                if (values.Length > 8)
                 {
-                    if (str0[0] != null) {
-                        a0 = str0[0];
+                    if (values[0] != null) {
+                        a0 = values[0];
                     }
-                    if (str0[1] != null) {
-                        b0 = str0[1];
+                    if (values[1] != null) {
+                        b0 = values[1];
                     }
-                    if (str0[2] != null) {
-                        c0 = str0[2];
+                    if (values[2] != null) {
+                        c0 = values[2];
                     }
-                    if (str0[3] != null) {
-                        d0 = str0[3];
+                    if (values[3] != null) {
+                        d0 = values[3];
                     }
-                    if (str0[4] != null) {
-                        e0 = str0[4];
+                    if (values[4] != null) {
+                        e0 = values[4];
                     }
-                    if (str0[5] != null) {
-                        f0 = str0[5];
+                    if (values[5] != null) {
+                        f0 = values[5];
                     }
-                    if (str0[6] != null) {
-                        g0 = str0[6];
+                    if (values[6] != null) {
+                        g0 = values[6];
                     }
-                    if (str0[7] != null) {
-                        v0 = str0[7];
+                    if (values[7] != null) {
+                        v0 = values[7];
                     }
                 }
                 int x1In, y1In, x2In, y2In, voltIn, shotNumber, vOffset, hOffset;
@@ -1148,9 +1148,9 @@ namespace ElectroTarget
                     }
                 }
                 {
-                    txt.Text = "V=" + vOffset;
-                    txt2.Text = "H=" + hOffset;
-                    txt4.Text = "Battery=" + volt0 + "%";
+                    vText.Text = "V=" + vOffset;
+                    hText.Text = "H=" + hOffset;
+                    batteryText.Text = "Battery=" + volt0 + "%";
                 }
 
                 Z = X2 - X1;
@@ -1210,7 +1210,7 @@ namespace ElectroTarget
                     _player.Start();
                     warmupShots++;
                     setWarmupShots.Text = $"شلیک قلق: {warmupShots}";
-                    Dortavan dortavan01 = new Dortavan()
+                    Dortavan dortavan = new Dortavan()
                     {
                         FinTT0 = Math.Round(finTT, 1),
                         FinTT1 = Math.Floor(finTT),
@@ -1421,7 +1421,7 @@ namespace ElectroTarget
                         Liny99 = LinY[99],
                         ShotType = 1
                     };
-                    db.insertIntoTable(dortavan01);
+                    db.insertIntoTable(dortavan);
                     LoadData();
                 }
                 else if (!isWarmup && shotNumber != TrN)
@@ -1445,7 +1445,7 @@ namespace ElectroTarget
                     redXgT = (XgT);
                     redYgT = (YgT);
                     _player.Start();
-                    Dortavan dortavan01 = new Dortavan()
+                    Dortavan dortavan = new Dortavan()
                     {
                         FinTT0 = Math.Round(finTT, 1),
                         FinTT1 = Math.Floor(finTT),
@@ -1654,7 +1654,7 @@ namespace ElectroTarget
                         Liny99 = LinY[99],
                         ShotType = 0
                     };
-                    db.insertIntoTable(dortavan01);
+                    db.insertIntoTable(dortavan);
                     LoadData();
                     
                     OnShotFired();

@@ -97,10 +97,10 @@ namespace ElectroTarget
             timer.Start();
             var view = FindViewById<OxyPlot.Xamarin.Android.PlotView>(Resource.Id.plotView);
             view.SetBackgroundResource(Resource.Drawable.border_style);
-            var btn3 = FindViewById<Google.Android.Material.FloatingActionButton.FloatingActionButton>(Resource.Id.fab1);
-            btn3.Click += Fab1OnClick;
-            var btn4 = FindViewById<Google.Android.Material.FloatingActionButton.FloatingActionButton>(Resource.Id.fab2);
-            btn4.Click += Fab2OnClick;
+            var fab1 = FindViewById<Google.Android.Material.FloatingActionButton.FloatingActionButton>(Resource.Id.fab1);
+            fab1.Click += Fab1OnClick;
+            var fab2 = FindViewById<Google.Android.Material.FloatingActionButton.FloatingActionButton>(Resource.Id.fab2);
+            fab2.Click += Fab2OnClick;
             //zoom section definition
             var seekBar0 = FindViewById<SeekBar>(Resource.Id.seekBar1);
             seekBar0.Progress = (1);
@@ -721,8 +721,8 @@ namespace ElectroTarget
                     return;
                 }
 
-                var sortedAsc = items.OrderByDescending(item => item.Id).Take(5);
-                var zaldatorList = sortedAsc.Reverse().ToList();
+                var latest = items.OrderByDescending(item => item.Id).Take(5);
+                var latestFive = latest.Reverse().ToList();
 
                 // ریست کردن متغیرهای ID و مختصات
                 FTXT_Id1 = 0;
@@ -743,7 +743,7 @@ namespace ElectroTarget
 
                 int shotCounter = 1;
 
-                foreach (var item in zaldatorList)
+                foreach (var item in latestFive)
                 {
                     switch (shotCounter)
                     {
@@ -893,12 +893,12 @@ namespace ElectroTarget
                     return;
                 }
 
-                var sortedAsc = items.OrderByDescending(item => item.Id).Take(10);
-                var zaldatorList = sortedAsc.Reverse().ToList();
+                var latest = items.OrderByDescending(item => item.Id).Take(10);
+                var latestTen = latest.Reverse().ToList();
 
                 int shotCounter = 1;
 
-                foreach (var item in zaldatorList)
+                foreach (var item in latestTen)
                 {
                     switch (shotCounter)
                     {
@@ -1086,20 +1086,20 @@ namespace ElectroTarget
         void LoadData()
         {
             listSource = db.selectTable();
-            var cc = listSource
+            var matchShots = listSource
                 .Where(item => item.ShotType == 0)
                 .ToList();
 
             TextView TXT_Duobeh = (TextView)FindViewById<TextView>(Resource.Id.TXT_Duobeh);
-            double TExtScore = cc.Sum(item => item.FinTT0);
-            TXT_Duobeh.Text = "T W=" + TExtScore;
+            double TotalFinTT0 = matchShots.Sum(item => item.FinTT0);
+            TXT_Duobeh.Text = "T W=" + TotalFinTT0;
 
             TextView TXT_Total = (TextView)FindViewById<TextView>(Resource.Id.TXT_Total);
-            double TExtScore1 = cc.Sum(item => item.FinTT1);
-            TXT_Total.Text = "TOTAL=" + TExtScore1;
+            double TotalFinTT1 = matchShots.Sum(item => item.FinTT1);
+            TXT_Total.Text = "TOTAL=" + TotalFinTT1;
 
-            var listViewData = new ListViewAdapter(this, listSource);
-            lstViewData.Adapter = listViewData;
+            var adapter = new ListViewAdapter(this, listSource);
+            lstViewData.Adapter = adapter;
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -1140,7 +1140,7 @@ namespace ElectroTarget
                     if (values[7] != null) { v0 = values[7]; }
                 }
 
-                int P1, P2, P3, P4, U, V, X, T;
+                int P1, P2, P3, P4, voltIn, shotNumber, vOffset, hOffset;
                 int.TryParse(a0, out P1);
 
                 int.TryParse(b0, out P2);
@@ -1149,40 +1149,40 @@ namespace ElectroTarget
 
                 int.TryParse(d0, out P4);
 
-                int.TryParse(v0, out U);
+                int.TryParse(v0, out voltIn);
 
-                int.TryParse(e0, out V);
+                int.TryParse(e0, out shotNumber);
 
-                int.TryParse(f0, out X);
+                int.TryParse(f0, out vOffset);
 
-                int.TryParse(g0, out T);
+                int.TryParse(g0, out hOffset);
 
-                if (U >= 888)
+                if (voltIn >= 888)
                 { volt0 = 100; }
-                if (888 > U & U >= 868)
+                if (888 > voltIn & voltIn >= 868)
                 { volt0 = 90; }
-                if (868 > U & U >= 847)
+                if (868 > voltIn & voltIn >= 847)
                     volt0 = 80;
-                if (847 > U & U >= 837)
+                if (847 > voltIn & voltIn >= 837)
                     volt0 = 70;
-                if (837 > U & U >= 827)
+                if (837 > voltIn & voltIn >= 827)
                     volt0 = 60;
-                if (827 > U & U >= 807)
+                if (827 > voltIn & voltIn >= 807)
                     volt0 = 50;
-                if (807 > U & U >= 790)
+                if (807 > voltIn & voltIn >= 790)
                     volt0 = 40;
-                if (790 > U & U >= 780)
+                if (790 > voltIn & voltIn >= 780)
                     volt0 = 30;
-                if (780 > U & U >= 765)
+                if (780 > voltIn & voltIn >= 765)
                     volt0 = 20;
-                if (765 > U & U >= 750)
+                if (765 > voltIn & voltIn >= 750)
                     volt0 = 10;
-                if (750 > U)
+                if (750 > voltIn)
                     volt0 = 0;
 
                 if (chek == 0)
                 {
-                    TrN = V;
+                    TrN = shotNumber;
                     chek = 1;
                 }
 
@@ -1207,8 +1207,8 @@ namespace ElectroTarget
                     }
                 }
 
-                tr1Text.Text = "V=" + X;
-                tr2Text.Text = "H=" + T;
+                tr1Text.Text = "V=" + vOffset;
+                tr2Text.Text = "H=" + hOffset;
                 tr6Text.Text = "Battery=" + volt0 + "%";
 
                 Z = (X2 - X1);
@@ -1218,8 +1218,8 @@ namespace ElectroTarget
 
                     Qq = ((Y1 - Y2) / Z);
                 }
-                Xa = T + ((X1 + X2) / 2);
-                Ya = X + ((Y1 + Y2) / 2);
+                Xa = hOffset + ((X1 + X2) / 2);
+                Ya = vOffset + ((Y1 + Y2) / 2);
                 Ax = X0 - Xa;
                 Ay = Y0 - Ya;
                 Apow = Math.Pow(Ax, 2) + Math.Pow(Ay, 2);
@@ -1245,7 +1245,7 @@ namespace ElectroTarget
 
                 if (isWarmup)
                 {
-                    if (V != TrN)
+                    if (shotNumber != TrN)
                     {
                         if (P1 != 1023 && P3 != 1023)
                         {
@@ -1258,7 +1258,7 @@ namespace ElectroTarget
                             YgT = 0.0;
                         }
                         finTT = Amtyaz;
-                        TrN = V;
+                        TrN = shotNumber;
                         chektime = 1;
                         redX99 = LinX[99];
                         redY99 = LinY[99];
@@ -1485,7 +1485,7 @@ namespace ElectroTarget
                         LoadData();
                     }
                 }
-                else if (V != TrN)
+                else if (shotNumber != TrN)
                 {
                     if (P1 != 1023 && P3 != 1023)
                     {
@@ -1498,7 +1498,7 @@ namespace ElectroTarget
                         YgT = 0.0;
                     }
                     finTT = Amtyaz;
-                    TrN = V;
+                    TrN = shotNumber;
                     chektime = 1;
                     redX99 = LinX[99];
                     redY99 = LinY[99];
@@ -2011,7 +2011,7 @@ namespace ElectroTarget
                 StrokeThickness = ser3
             };
 
-            var annotation19 = new OxyPlot.Annotations.TextAnnotation
+            var annotation = new OxyPlot.Annotations.TextAnnotation
             {
                 Text = finTT.ToString("0.0"),
                 TextPosition = new DataPoint(XgT, YgT - 1),
@@ -2132,7 +2132,7 @@ namespace ElectroTarget
             plotModel.Series.Add(by4Series);
             plotModel.Series.Add(by1Series);
 
-            plotModel.Annotations.Add(annotation19);
+            plotModel.Annotations.Add(annotation);
 
             return plotModel;
         }
@@ -2198,7 +2198,7 @@ namespace ElectroTarget
                 LineStyle = OxyPlot.LineStyle.Solid,
                 StrokeThickness = ser3
             };
-            var annotation19 = new OxyPlot.Annotations.TextAnnotation
+            var annotation = new OxyPlot.Annotations.TextAnnotation
             {
                 Text = finTT.ToString("0.0"),
                 TextPosition = new DataPoint(XgT, YgT - 1),
@@ -2211,7 +2211,7 @@ namespace ElectroTarget
             plotModel.Series.Add(by4Series);
             plotModel.Series.Add(by1Series);
 
-            plotModel.Annotations.Add(annotation19);
+            plotModel.Annotations.Add(annotation);
 
             return plotModel;
         }
