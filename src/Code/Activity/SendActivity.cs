@@ -187,12 +187,12 @@ namespace ElectroTarget
 				// Set flag to prevent other plot updates
 				blockPlotUpdate = true;
 
-				string rifleFolderPath = System.IO.Path.Combine(Globals.adr.ToString(), "Rifle");
+				string rifleFolderPath = System.IO.Path.Combine(Globals.adr, "Rifle");
 				string dbname = Xamarin.Essentials.Preferences.Get("my_time", "default_value") + ".Rifle";
 				string dbpath = System.IO.Path.Combine(rifleFolderPath, dbname);
 				using var conn = new SQLite.SQLiteConnection(dbpath);
 				var myTable = conn.Table<Zaldator>();
-				int idvalue = System.Convert.ToInt32(e.Position) + 1;
+				int idvalue = e.Position + 1;
 				var selectColumns = myTable.Where(values => values.Id == idvalue).Select(values => new Zaldator
 				{
 					FinTT0 = values.FinTT0,

@@ -238,13 +238,13 @@ namespace ElectroTarget
                 // The replay draws its shot's trace from a copy of its own; the live trace stays for the next shot.
                 var LinX = new double[100];
                 var LinY = new double[100];
-                string pistolFolderPath = System.IO.Path.Combine(Globals.adr.ToString(), "Pistol");
+                string pistolFolderPath = System.IO.Path.Combine(Globals.adr, "Pistol");
                 string dbname = Preferences.Get("my_time", "default_value") + ".Pistol";
                 string dbpath = System.IO.Path.Combine(pistolFolderPath, dbname);
                 using var conn = new SQLiteConnection(dbpath, false);
                 var table = conn.Table<Dortavan>();
                 blockPlotUpdate = true;
-                var idvalue = System.Convert.ToInt32(e.Position) + 1;
+                var idvalue = e.Position + 1;
                 var list = table.Where(values => values.Id == idvalue).Select(values => new Dortavan
                 {
                     FinTT0 = values.FinTT0,
@@ -1291,8 +1291,8 @@ namespace ElectroTarget
                 Z = X2 - X1;
                 if (Z != 0)
                 {
-                    Q = (float)200 / Z;
-                    Qq = ((float)Y1 - (float)Y2) / Z;
+                    Q = 200 / Z;
+                    Qq = (Y1 - Y2) / Z;
                 }
                 Xa = vx0 + (X1 + X2) / 2;
                 Ya = vy0 + (Y1 + Y2) / 2;

@@ -217,7 +217,7 @@ namespace ElectroTarget
                 blockPlotUpdate = true; //جلوگیری از بازنویسی هنگام نمایش گذشته
 
                 // عملیاتی که در هنگام انتخاب یک سطر باید انجام شود
-                var pistolFolderPath = Path.Combine(Globals.adr.ToString(), "Pistol");
+                var pistolFolderPath = Path.Combine(Globals.adr, "Pistol");
 
                 string dbname = Preferences.Get("my_time", "default_value") + ".Pistol";
 
@@ -227,7 +227,7 @@ namespace ElectroTarget
 
                 var table = conn.Table<Dortavan>();
 
-                var idvalue = Convert.ToInt32(e.Position) + 1;
+                var idvalue = e.Position + 1;
 
                 var list = table.Where(values => values.Id == idvalue).Select(values => new Dortavan()            // فراخوانی کل مقادیر جدول
                 {

@@ -133,13 +133,13 @@ namespace ElectroTarget
                 var LinX = new double[100];
                 var LinY = new double[100];
                 blockPlotUpdate = true;
-                string folderPath = Path.Combine(Globals.adr.ToString(), "Rifle");
+                string folderPath = Path.Combine(Globals.adr, "Rifle");
                 var my_time = Xamarin.Essentials.Preferences.Get("my_time", "default_value");
-                string fileName = my_time.ToString() + ".Rifle";
+                string fileName = my_time + ".Rifle";
                 string FilePath = Path.Combine(folderPath, fileName);
                 using var conn = new SQLite.SQLiteConnection(FilePath);
                 var table = conn.Table<Zaldator>();
-                int idvalue = Convert.ToInt32(e.Position) + 1;
+                int idvalue = e.Position + 1;
                 var itemsList = table.Where(values => values.Id == idvalue).Select(values =>
             new Zaldator
             {
@@ -1090,11 +1090,11 @@ namespace ElectroTarget
                 .Where(item => item.ShotType == 0)
                 .ToList();
 
-            TextView TXT_Duobeh = (TextView)FindViewById<TextView>(Resource.Id.TXT_Duobeh);
+            TextView TXT_Duobeh = FindViewById<TextView>(Resource.Id.TXT_Duobeh);
             double TotalFinTT0 = matchShots.Sum(item => item.FinTT0);
             TXT_Duobeh.Text = "T W=" + TotalFinTT0;
 
-            TextView TXT_Total = (TextView)FindViewById<TextView>(Resource.Id.TXT_Total);
+            TextView TXT_Total = FindViewById<TextView>(Resource.Id.TXT_Total);
             double TotalFinTT1 = matchShots.Sum(item => item.FinTT1);
             TXT_Total.Text = "TOTAL=" + TotalFinTT1;
 
