@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ElectroTarget.Tests
 {
-    // The rules that the jobs rest on.
+    // The rules that the features rest on.
     public class RuleTests : AppTest
     {
         [Fact]

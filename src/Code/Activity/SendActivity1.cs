@@ -688,13 +688,13 @@ namespace ElectroTarget
                 blockPlotUpdate = false;
             };
 
-            // Step 3 - Create the thread object, pass in the socket and the
+            // Create the thread object, pass in the socket and the
             // threadstate object
             ReadThread responseThread = new ReadThread(MainActivity.MySocket.InputStream);
-            // Step 4 - Create and define the StreamReaded method
+            // Create and define the StreamReaded method
             responseThread.StreamRead += new ReadThread.StreamReadEventHandler(Reading_StreamRead);
 
-            // Step 5 - Start the thread
+            // Start the thread
             responseThread.Start();
         }
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace ElectroTarget.Tests
 {
-    // One test a job: the launcher, then live scoring, the clock, zoom, the last shots, replay and back on each of the four screens.
-    public class JobTests : AppTest
+    // One test a feature: the launcher, then live scoring, the clock, zoom, the last shots, replay and back on each of the four screens.
+    public class FeatureTests : AppTest
     {
         [Fact]
         public void Launcher_opens_a_screen_over_a_live_link_with_its_settings()
