@@ -470,7 +470,7 @@ namespace ElectroTarget
 				redYgT = YgT;
 
 				// Update plot with static red lines
-				view.Model = CreatePlotModel1();
+				view.Model = CreateReplayPlotModel();
 
 				// Clear the plot and start animation
 				try
@@ -1526,7 +1526,7 @@ namespace ElectroTarget
 
 			return plotModel;
 		}
-		private PlotModel CreatePlotModel1()
+		private PlotModel CreateReplayPlotModel()
 		{
 
 			var plotModel = new PlotModel();

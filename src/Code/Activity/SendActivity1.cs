@@ -677,7 +677,7 @@ namespace ElectroTarget
                 redYgT = YgT;
 
                 // بعد از پر کردن آرایه‌ها:
-                view.Model = CreatePlotModel1();
+                view.Model = CreateReplayPlotModel();
                 var ser0 = (LineSeries)view.Model.Series[0];
                 var ser1 = (LineSeries)view.Model.Series[1];
                 var ser2 = (LineSeries)view.Model.Series[2];
@@ -2090,7 +2090,7 @@ namespace ElectroTarget
 
             return plotModel;
         }
-        private PlotModel CreatePlotModel1()
+        private PlotModel CreateReplayPlotModel()
         {
             PlotModel plotModel = new PlotModel();
             //X= 5.3 تا 195.3

@@ -661,7 +661,7 @@ namespace ElectroTarget
                 redY99 = (LinY[99]);
                 redXgT = (XgT);
                 redYgT = (YgT);
-                view.Model = CreatePlotModel1();
+                view.Model = CreateReplayPlotModel();
 
                 try
                 {
@@ -2067,7 +2067,7 @@ namespace ElectroTarget
             model.Annotations.Add(annotation);
             return model;
         }
-        private PlotModel CreatePlotModel1()
+        private PlotModel CreateReplayPlotModel()
         {
             var model = new PlotModel();
             model.Axes.Add(new LinearAxis

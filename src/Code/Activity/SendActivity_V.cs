@@ -569,7 +569,7 @@ namespace ElectroTarget
                 redY99 = LinY[99];
                 redXgT = XgT;
                 redYgT = YgT;
-                view.Model = CreatePlotModel1();
+                view.Model = CreateReplayPlotModel();
                 try
                 {
                     var ser0 = (OxyPlot.Series.LineSeries)view.Model.Series[0];
@@ -2136,7 +2136,7 @@ namespace ElectroTarget
 
             return plotModel;
         }
-        private OxyPlot.PlotModel CreatePlotModel1()
+        private OxyPlot.PlotModel CreateReplayPlotModel()
         {
             // ایجاد پلاست جدید
             var plotModel = new OxyPlot.PlotModel();
